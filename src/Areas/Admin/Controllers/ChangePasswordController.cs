@@ -40,12 +40,12 @@ namespace CalroVio.Areas.Admin.Controllers
                         if (result == 0)
                         {
                             TempData["FailMessage"] = "Something goes wrong, Please try again";
-                            return RedirectToAction("Index", "Admin/ChangePassword");
+                            return RedirectToAction("Index");
                         }
                         else
                         {
                             TempData["SuccessMessage"] = "Password Update Succesfullly";
-                            return RedirectToAction("Index", "Admin/ChangePassword");
+                            return RedirectToAction("Index");
                         }
                     }
                     else
@@ -62,7 +62,7 @@ namespace CalroVio.Areas.Admin.Controllers
             {
                 TempData["FailMessage"] = "Invalid UserName Password";
             }
-            return RedirectToAction("Index", "Admin/ChangePassword");
+            return RedirectToAction("Index");
         }
     }
 }

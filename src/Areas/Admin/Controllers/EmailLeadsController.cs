@@ -78,7 +78,7 @@ namespace CalroVio.Areas.Admin.Controllers
         // more details see https://go.microsoft.com/fwlink/?LinkId=317598.
         [HttpPost]
         [ValidateAntiForgeryToken]
-        public ActionResult Edit([Bind(Include = "Id,Email,IsActive")] Tbl_EmailLeads tbl_EmailLeads)
+        public ActionResult Edit([Bind(Include = "Id,Email,IsActive,Get_Date")] Tbl_EmailLeads tbl_EmailLeads)
         {
             if (ModelState.IsValid)
             {

@@ -46,7 +46,7 @@ namespace CalroVio.Areas.Admin.Controllers
         // more details see https://go.microsoft.com/fwlink/?LinkId=317598.
         [HttpPost]
         [ValidateAntiForgeryToken]
-        public ActionResult Create([Bind(Include = "Id,FullName,Email,Phone,Message")] Tbl_Enquiry tbl_Enquiry)
+        public ActionResult Create([Bind(Include = "Id,FullName,Email,Phone,Message,IsActive,Get_Date")] Tbl_Enquiry tbl_Enquiry)
         {
             if (ModelState.IsValid)
             {
@@ -78,7 +78,7 @@ namespace CalroVio.Areas.Admin.Controllers
         // more details see https://go.microsoft.com/fwlink/?LinkId=317598.
         [HttpPost]
         [ValidateAntiForgeryToken]
-        public ActionResult Edit([Bind(Include = "Id,FullName,Email,Phone,Message")] Tbl_Enquiry tbl_Enquiry)
+        public ActionResult Edit([Bind(Include = "Id,FullName,Email,Phone,Message,IsActive,Get_Date")] Tbl_Enquiry tbl_Enquiry)
         {
             if (ModelState.IsValid)
             {
