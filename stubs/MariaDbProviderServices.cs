@@ -30,6 +30,8 @@ namespace Stubs
             var sql = sqlCommand.CommandText.Replace("[dbo].", "");
             sql = Regex.Replace(sql, @"\[([^\]]*)\]", "`$1`");
             sql = Regex.Replace(sql, @"^DELETE ", "DELETE FROM ");
+            sql = sql.Replace("@@ROWCOUNT", "ROW_COUNT()").Replace("scope_identity()", "LAST_INSERT_ID()");
+            sql = Regex.Replace(sql, @"^(INSERT .*?)\s+SELECT ", "$1;\nSELECT ", RegexOptions.Singleline);
             sql = Regex.Replace(sql, @"^SELECT TOP \((\d+)\)(.*)$", "SELECT$2 LIMIT $1", RegexOptions.Singleline);
             var command = new MySqlCommand(sql);
             foreach (DbParameter parameter in sqlCommand.Parameters)

@@ -28,6 +28,9 @@ public class AdminTests
         var client = Site.Client();
         foreach (var page in new[] { "/Admin/Dashboard", "/Admin/Enquiry", "/Admin/EmailLeads" })
             Assert.Equal("/Admin", (await client.GetAsync(page)).Location());
+        var changePassword = await client.PostForm("/Admin", "/Admin/ChangePassword",
+            ("OldPassword", Site.AdminPassword), ("NewPassword", Site.AdminPassword), ("ConfirmPassword", Site.AdminPassword));
+        Assert.Equal("/Admin", changePassword.Location());
     }
 
     static async Task<(int Enquiries, int Emails)> Counts(HttpClient admin)
@@ -81,6 +84,23 @@ public class AdminTests
         finally
         {
             Assert.Contains("Password Update Succesfullly", await ChangePassword(admin, "New@456", Site.AdminPassword, Site.AdminPassword));
+        }
+    }
+
+    [Fact]
+    public async Task ChangePasswordChangesOnlyTheLoggedInAdminWhenTwoShareAPassword()
+    {
+        Site.Query("REPLACE INTO AdminLogin SELECT 2, 'other', Password, 1, 1 FROM AdminLogin WHERE Id = 1");
+        try
+        {
+            var other = await Site.Admin(Site.AdminPassword, "other");
+            Assert.Contains("Password Update Succesfullly", await ChangePassword(other, Site.AdminPassword, "Other@456", "Other@456"));
+            await Site.Admin();
+            await Site.Admin("Other@456", "other");
+        }
+        finally
+        {
+            Site.Query("DELETE FROM AdminLogin WHERE Id = 2");
         }
     }
 }

@@ -38,6 +38,10 @@ public class PublicTests
         var response = await Site.Client().PostForm(page, $"/{controller}/Contact",
             ("FullName", "Ann Lee"), ("Email", "ann@example.com"), ("Phone", "555 0100"), ("Message", "Please call me"));
         Assert.Equal(page, response.Location());
+        var together = await Task.WhenAll(Enumerable.Range(0, 4).Select(_ => Site.Client().PostForm(page, $"/{controller}/Contact",
+            ("FullName", "Bea"), ("Email", "bea@example.com"), ("Phone", "1"), ("Message", "At once"))));
+        Assert.All(together, r => Assert.Equal(page, r.Location()));
+        Assert.Equal(id + 5, Site.NextId("Tbl_Enquiry"));
         var row = Site.Row("Tbl_Enquiry", id)!;
         Assert.Equal(new object[] { id, "Ann Lee", "ann@example.com", "555 0100", "Please call me", 1L }, row[..6]);
         Assert.InRange((DateTime)row[6], DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
@@ -51,6 +55,9 @@ public class PublicTests
         var id = Site.NextId("Tbl_EmailLeads");
         var response = await Site.Client().PostForm(page, $"/{controller}/Email", ("Email", "news@example.com"));
         Assert.Equal("/", response.Location());
+        var together = await Task.WhenAll(Enumerable.Range(0, 4).Select(_ => Site.Client().PostForm(page, $"/{controller}/Email", ("Email", "bea@example.com"))));
+        Assert.All(together, r => Assert.Equal("/", r.Location()));
+        Assert.Equal(id + 5, Site.NextId("Tbl_EmailLeads"));
         var row = Site.Row("Tbl_EmailLeads", id)!;
         Assert.Equal(new object[] { id, "news@example.com", 1L }, row[..3]);
         Assert.InRange((DateTime)row[3], DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));

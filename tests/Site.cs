@@ -15,10 +15,10 @@ static class Site
         new(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false })
         { BaseAddress = new Uri("http://127.0.0.1:8080") };
 
-    public static async Task<HttpClient> Admin(string password = AdminPassword)
+    public static async Task<HttpClient> Admin(string password = AdminPassword, string userName = "admin")
     {
         var client = Client();
-        var response = await client.PostForm("/Admin", "/Admin", ("UserName", "admin"), ("Password", password));
+        var response = await client.PostForm("/Admin", "/Admin", ("UserName", userName), ("Password", password));
         Assert.Equal("/Admin/Dashboard", response.Location());
         return client;
     }

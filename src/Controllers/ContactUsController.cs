@@ -27,7 +27,7 @@ namespace CalroVio.Controllers
                 enq.IsActive = 1;
                 db.Tbl_Enquiry.Add(enq);
                 db.SaveChanges();
-                ViewBag.SuccessMassage = "Thanks you for getting in touch!";
+                TempData["SuccessMassage"] = "Thanks you for getting in touch!";
 
                 return RedirectToAction("Index");
             }

@@ -6,6 +6,7 @@ using System.Text;
 using System.Security.Cryptography;
 namespace CalroVio.Areas.Admin.Controllers
 {
+    [Models.AuthChk]
     public class ChangePasswordController : Controller
 
     {
@@ -24,7 +25,8 @@ namespace CalroVio.Areas.Admin.Controllers
                 MD5 md5Hash = MD5.Create();
                 var bytes = md5Hash.ComputeHash(Encoding.UTF8.GetBytes(changePassword.OldPassword));
                 var Password = Convert.ToBase64String(bytes);
-                var user = db.AdminLogins.Where(a => a.Password.Equals(Password)).FirstOrDefault();
+                long adminId = Convert.ToInt64(Session["AdminID"]);
+                var user = db.AdminLogins.Where(a => a.Id == adminId && a.Password.Equals(Password)).FirstOrDefault();
 
                 if (user != null)
                 {

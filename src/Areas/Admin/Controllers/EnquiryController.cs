@@ -93,7 +93,6 @@ namespace CalroVio.Areas.Admin.Controllers
         public ActionResult Delete(long? id)
         {
             Tbl_Enquiry tbl_Enquiry = db.Tbl_Enquiry.Find(id);
-            db.Tbl_Enquiry.Remove(tbl_Enquiry);
             tbl_Enquiry.IsActive = 0;
             db.SaveChanges();
             return RedirectToAction("Index");
