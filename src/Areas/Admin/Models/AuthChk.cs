@@ -7,8 +7,6 @@ namespace CalroVio.Areas.Admin.Models
     {
         public override void OnActionExecuting(ActionExecutingContext filterContext)
         {
-            HttpContext ctx = HttpContext.Current;
-
             if (HttpContext.Current.Session["AdminID"] == null)
             {
                 filterContext.Result = new RedirectResult("/Admin");
