@@ -32,12 +32,10 @@ namespace CalroVio.Areas.Admin.Controllers
                 {
                     if (changePassword.NewPassword == changePassword.ConfirmPassword)
                     {
-                        int userid = int.Parse(user.Id.ToString());
-
                         bytes = md5Hash.ComputeHash(Encoding.UTF8.GetBytes(changePassword.NewPassword));
                         var newpassword = Convert.ToBase64String(bytes);
 
-                        var result = db.Database.ExecuteSqlCommand("update AdminLogin set Password={0} where Id={1}", newpassword, userid);
+                        var result = db.Database.ExecuteSqlCommand("update AdminLogin set Password={0} where Id={1}", newpassword, user.Id);
 
                         if (result == 0)
                         {
