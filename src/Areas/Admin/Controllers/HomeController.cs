@@ -22,15 +22,15 @@ namespace CalroVio.Areas.Admin.Controllers
         {
             if (ModelState.IsValid)
             {
-                MD5CryptoServiceProvider x = new MD5CryptoServiceProvider(); byte[] data;
-                UTF8Encoding ue = new UTF8Encoding(); data = x.ComputeHash(ue.GetBytes(objAdmin.Password));
+                MD5CryptoServiceProvider md5Hash = new MD5CryptoServiceProvider(); byte[] data;
+                UTF8Encoding utf8 = new UTF8Encoding(); data = md5Hash.ComputeHash(utf8.GetBytes(objAdmin.Password));
 
                 string Password = Convert.ToBase64String(data);
                 AdminLogin objLogin = db.AdminLogins.Where(a => a.UserName.Equals(objAdmin.UserName) && a.Password.Equals(Password)).FirstOrDefault();
                 if (objLogin != null)
                 {
                     Session["AdminID"] = objLogin.Id.ToString();
-                    Session["AdminName"] = objLogin.UserName.ToString();
+                    Session["AdminName"] = objLogin.UserName;
                     return RedirectToAction("Index", "Dashboard");
                 }
             }
