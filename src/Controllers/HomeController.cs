@@ -20,8 +20,7 @@ namespace CalroVio.Controllers
             if (ModelState.IsValid)
             {
                 long id = (from tab1 in db.Tbl_Enquiry select (long?)tab1.Id).Max().GetValueOrDefault();
-                long id1 = id + 1;
-                enq.Id = id1;
+                enq.Id = id + 1;
                 enq.Get_Date = DateTime.Now;
                 enq.IsActive = 1;
                 db.Tbl_Enquiry.Add(enq);
@@ -40,8 +39,7 @@ namespace CalroVio.Controllers
             if (ModelState.IsValid)
             {
                 long id = (from tab1 in db.Tbl_EmailLeads select (long?)tab1.Id).Max().GetValueOrDefault();
-                long id1 = id + 1;
-                elids.Id = id1;
+                elids.Id = id + 1;
                 elids.Get_Date = DateTime.Now;
                 elids.IsActive = 1;
                 db.Tbl_EmailLeads.Add(elids);
