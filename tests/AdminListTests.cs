@@ -1,6 +1,6 @@
 namespace CalroVio.Tests;
 
-// Enquiries and Email leads in the Admin area: the same jobs through two controllers.
+// Enquiries and Email leads in the Admin area: the same actions through two controllers.
 public class AdminListTests
 {
     public static TheoryData<string> Lists = new() { "Enquiry", "EmailLeads" };
